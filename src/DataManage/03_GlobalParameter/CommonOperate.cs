@@ -5,7 +5,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using WelviVio.LIB;
 using WelviVio.Revit;
-using Autodesk.Revit.DB.Electrical;
 
 
 namespace WelviVio.DataModel
