@@ -55,6 +55,7 @@ public class HYParametersSettingTests
         Assert.Equal(new[] { (OST_Sprinklers, PG_TEXT), (OST_Sprinklers, PG_TEXT), (OST_Sprinklers, PG_GEOMETRY), (OST_Sprinklers, PG_GEOMETRY),
             (OST_MechanicalEquipment, PG_TEXT), (OST_MechanicalEquipment, PG_TEXT), (OST_MechanicalEquipment, PG_TEXT) },
             doc.ParameterBindings.Values.Select(b => (b.Binding.Categories.Single().BuiltInCategory, b.Group)));
+        Assert.Contains(Guid.Parse("9ae5c278-0422-4fe5-a3ae-064b9192b43e"), doc.ParameterBindings.Keys);
     }
 
     [Fact]
@@ -95,6 +96,9 @@ public class SetParaForInstanceTests
 
         Assert.Same(doc.ActiveView.GenLevel.Id, level.AsElementId());
         Assert.Equal(2.0, hostOffset.AsDouble(), 9);
+
+        SetParaForInstance.SetOffsetForInstance(elem, 0, doc);
+        Assert.Equal(0.0, hostOffset.AsDouble());
     }
 }
 

@@ -143,8 +143,8 @@ namespace WelviVio.DataModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SetFireExtinguisherRudioShareParam()
         {
-            return HYRevitTools.SetInstanceParameter(m_uiApp, para_path, "终端轮询箱地址2",
-                "终端轮询箱地址1", BuiltInCategory.OST_MechanicalEquipment, true);
+            return HYRevitTools.SetInstanceParameter(m_uiApp, para_path, "轮询箱地址参数",
+                "终端轮询箱地址2", BuiltInCategory.OST_MechanicalEquipment, true);
         }
 
 
@@ -184,7 +184,7 @@ namespace WelviVio.DataModel
             /*实例偏移*/
             Parameter offset_para = null;
             Parameter level_para = null;
-            double isSetOffset = 0;
+            double isSetOffset = double.NaN;
 
             /*设置标高和偏移*/
             if (elem.GetParameter(BuiltInParameter.INSTANCE_ELEVATION_PARAM) != null)
