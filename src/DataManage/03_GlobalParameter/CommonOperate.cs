@@ -20,7 +20,7 @@ namespace WelviVio.DataModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void WriteDuctConnBackAngle(string backAngle)
         {
-            XMLOperating.EditNodeText(rsI41teyfj, "19361DuctConnSetting", "ConnElbowAngle", backAngle);
+            XMLOperating.EditNodeText(setting_path, "19361DuctConnSetting", "ConnElbowAngle", backAngle);
         }
 
 
@@ -28,13 +28,13 @@ namespace WelviVio.DataModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetTerminalConnectOperate()
         {
-            return XMLOperating.GetNodeText(guV48UMCt4, "28206TeesSetting", "TerminalConnectOperate");
+            return XMLOperating.GetNodeText(setting_doc, "28206TeesSetting", "TerminalConnectOperate");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void WriteTerminalConnectOperate(string text)
         {
-            XMLOperating.EditNodeText(rsI41teyfj, "28206TeesSetting", "TerminalConnectOperate", text);
+            XMLOperating.EditNodeText(setting_path, "28206TeesSetting", "TerminalConnectOperate", text);
         }
 
 
@@ -42,13 +42,13 @@ namespace WelviVio.DataModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetCheckDuctConnectTerminalDefault()
         {
-            return XMLOperating.GetNodeText(guV48UMCt4, "28206TeesSetting", "CheckDuctConnectTerminal");
+            return XMLOperating.GetNodeText(setting_doc, "28206TeesSetting", "CheckDuctConnectTerminal");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void WriteCheckDuctConnectTerminalDefault(string text)
         {
-            XMLOperating.EditNodeText(rsI41teyfj, "28206TeesSetting", "CheckDuctConnectTerminal", text);
+            XMLOperating.EditNodeText(setting_path, "28206TeesSetting", "CheckDuctConnectTerminal", text);
         }
 
     }

@@ -9,11 +9,11 @@ namespace WelviVio.DataModel
         /// <summary>
         /// 暖通设置文件路径
         /// </summary>
-        private string rsI41teyfj = Path.Combine(Product.DataLocation, "HVACUserSetting.xml");
+        private string setting_path = Path.Combine(Product.DataLocation, "HVACUserSetting.xml");
 
         /// <summary>
         /// 暖通设置文件,每次读取时重新加载
         /// </summary>
-        private XmlDocument guV48UMCt4 => XMLOperating.LoadXml(rsI41teyfj);
+        private XmlDocument setting_doc => XMLOperating.LoadXml(setting_path);
     }
 }
