@@ -71,7 +71,6 @@ namespace WelviVio.DataModel
         [MethodImpl(MethodImplOptions.NoInlining)] //构造函数
         public HYParametersSetting(UIApplication uiApp)
         {
-            this.para_path = "";
             para_path = System.IO.Path.Combine(Product.DataLocation, "Parameters.txt");
             m_uiApp = uiApp;
         }
